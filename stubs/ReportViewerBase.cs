@@ -1,10 +1,10 @@
-// Stand-in for the viewer control that the designer serves; it renders nothing.
+// Stand-in for the viewer control; it renders nothing.
 using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace Telerik.ReportViewer.WinForms
 {
-    // The designer is internal, so the host finds it only through this attribute.
+    // The host creates the internal designer from this attribute.
     [Designer("Telerik.ReportViewer.Design.WinForms.ReportViewerDesignerBase, ReportViewer.Design")]
     public class ReportViewerBase : Control
     {
