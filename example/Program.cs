@@ -23,7 +23,7 @@ public class ExampleSerializationManager : DesignerSerializationManager, IDesign
     public ExampleSerializationManager()
     {
         Type codeDom = typeof(CodeDomSerializer).Assembly.GetType("System.ComponentModel.Design.Serialization.CodeDomSerializationProvider");
-        this.providers.Add((IDesignerSerializationProvider)Activator.CreateInstance(codeDom, true));
+        this.providers.Add(Activator.CreateInstance(codeDom, true));
     }
 
     void IDesignerSerializationManager.AddSerializationProvider(IDesignerSerializationProvider provider)
