@@ -69,6 +69,7 @@ public static class Program
         sales.Report = new SalesReport { Title = "Q3" };
         ReportViewerBase other = (ReportViewerBase)host.CreateComponent(typeof(ReportViewerBase), "otherViewer");
         other.Dock = DockStyle.Fill;
+        CSharpCodeProvider csharp = new CSharpCodeProvider();
         foreach (ReportViewerBase viewer in new[] { sales, other })
         {
             using (manager.CreateSession())
@@ -76,7 +77,7 @@ public static class Program
                 object serializer = manager.GetSerializer(typeof(ReportViewerBase), typeof(CodeDomSerializer));
                 foreach (CodeStatement statement in (CodeStatementCollection)((CodeDomSerializer)serializer).Serialize(manager, viewer))
                 {
-                    new CSharpCodeProvider().GenerateCodeFromStatement(statement, Console.Out, null);
+                    csharp.GenerateCodeFromStatement(statement, Console.Out, null);
                 }
             }
         }
