@@ -83,9 +83,9 @@ namespace Telerik.ReportViewer.Design.WinForms
 
             public override bool ShouldSerialize(IDesignerSerializationManager manager, object value, MemberDescriptor descriptor)
             {
-                // Returning false for any Report value keeps every member holding a report out of
-                // the generated form code, whichever property it sits on; the default serializer
-                // is never consulted for it.
+                // Value is the object that owns the member, so returning false for a Report keeps
+                // the report's own members out of the generated form code; the default serializer
+                // is never consulted for them.
                 if (value is Report) return false;
                 if (null != defaultSerializer)
                 {
